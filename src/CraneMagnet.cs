@@ -101,9 +101,8 @@ public class CraneMagnet : MonoBehaviour {
 				if(sticking){
 					m.Attatch(stickPoint, (metalsInRange[i].position - magnetPoint.position).normalized, magnetPoint, false);
 					stickingMetals.Add(metalsInRange[i]);
-					// RemoveAt inside the forward loop shifts the next item into index i, so that
-					// item is skipped this step.
-					metalsInRange.RemoveAt(i);
+					// Stepping i back visits the metal that RemoveAt shifts into index i.
+					metalsInRange.RemoveAt(i--);
 				}else{
 					m.attract((magnetPoint.position - metalsInRange[i].position) * magnet.strength,
 				          magnet.maxMagnetSuckVelocity, mass);
@@ -116,12 +115,12 @@ public class CraneMagnet : MonoBehaviour {
 	}
 
 	public void Discharge(){
-		// stickingMetals is not cleared, so the same metals are detached again on every later
-		// discharge.
+		// stickingMetals is emptied once detached, so a later discharge detaches nothing again.
 		if(stickingMetals.Count > 0){
 			for(int i = 0; i < stickingMetals.Count; i++){
 				stickingMetals[i].GetComponent<Metal>().Detach();
 			}
+			stickingMetals.Clear();
 		}
 		isCharged = false;
 	}

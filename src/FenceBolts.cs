@@ -37,8 +37,8 @@ public class FenceBolts : MonoBehaviour {
 	bool doIntersect(){
 			
 		// Bolts count as intersecting when their x spans are closer than 0.1, in either order.
-		return ((Bolt1.transform.localPosition.x + (Bolt1size.x / 2) - (Bolt2.transform.localPosition.x - (Bolt2size.x / 2))) <= 0.1f
-           || (Bolt2.transform.localPosition.x + (Bolt2size.x / 2) - (Bolt1.transform.localPosition.x - (Bolt1size.x / 2))) <= 0.1f);
+		return ((Bolt1.transform.localPosition.x + (Bolt1size.x / 2) - (Bolt2.transform.localPosition.x - (Bolt2size.x / 2))) >= -0.1f
+           && (Bolt2.transform.localPosition.x + (Bolt2size.x / 2) - (Bolt1.transform.localPosition.x - (Bolt1size.x / 2))) >= -0.1f);
 		
 	}
 	

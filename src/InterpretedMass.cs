@@ -1,0 +1,5 @@
+public enum InterpretedMass {
+	light,
+	medium,
+	heavy
+}
