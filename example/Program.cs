@@ -187,6 +187,7 @@ public static class Program {
 		Sound();
 		Walk(0, 1, 1);
 		Say("along the fence; bolts at " + Level.fence.Bolt1.transform.localPosition + " and " + Level.fence.Bolt2.transform.localPosition);
+		Sound();
 		Say("crane charged again:");
 		Metals();
 		Walk(-1, 0, 1);

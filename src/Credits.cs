@@ -11,10 +11,9 @@ public class Credits : MonoBehaviour {
 	public float ScrollSpeed = 1.0f;
 
 	/// <summary>
-	/// Start point is read when the object is created, so the credits begin just below the bottom
-	/// of the screen.
+	/// Start point is read at Start, so the credits begin just below the bottom of the screen.
 	/// </summary>
-	protected float startPoint = Screen.height;
+	protected float startPoint;
 
 	protected List<Credit> credits;
 
@@ -24,6 +23,8 @@ public class Credits : MonoBehaviour {
 	public GUIStyle CreditsHeadlineStyle;
 	
 	private static Action cf;
+	
+	bool leaving;
 	
 	
 	/// <summary>
@@ -37,6 +38,7 @@ public class Credits : MonoBehaviour {
 
 	void Start()
 	{
+		startPoint = Screen.height;
 		CameraFade.StartAlphaFade(Color.black, true, 2f);
 		credits = new List<Credit>();
 
@@ -157,14 +159,14 @@ public class Credits : MonoBehaviour {
 			GUI.Label(new Rect(0, usedSpace, Screen.width, height), gui, credit.style);
 			usedSpace += height;
 		}
-		// OnGUI runs several times per frame, so the scroll moves further per frame than
-		// ScrollSpeed * deltaTime alone suggests.
-		startPoint -= ScrollSpeed * Time.deltaTime;
+		// OnGUI runs several times per frame, so the scroll moves on the repaint event alone.
+		if (Event.current.type == EventType.Repaint)
+			startPoint -= ScrollSpeed * Time.deltaTime;
 
-		// Holding the key keeps calling this each GUI pass, so several fades or menu loads can be
-		// started.
-		if (Input.GetKey("p") || Input.GetAxis("Explode") != 0)
+		// The fade to the menu starts once, however long the key is held.
+		if (!leaving && (Input.GetKey("p") || Input.GetAxis("Explode") != 0))
 		{
+			leaving = true;
 			GameObject respawnManager = GameObject.FindGameObjectWithTag("RespawnManager");
 			// Without a respawn manager, such as when the credits scene is started directly, the
 			// scene fades and loads the menu itself.

@@ -25,9 +25,9 @@ public class FenceNoiseStart : MonoBehaviour {
 		
 		if(other.tag == "Player"){
 			player.audio.enabled = true;
-           	// The clip plays before loop is set, and loop has no effect on PlayOneShot.
-           	audios.PlayOneShot(noise, 1.0f);
+			audios.clip = noise;
 			audios.loop = true;
+			audios.Play();
 		}
 	}
 	

@@ -34,15 +34,13 @@ public class fenceElectrocute : MonoBehaviour {
 			// Damage equals the current health, so any touch of the fence kills the player.
 			playerHealth.Interact(-playerHealth._current, CauseOfDeath.Fence);
 			
-			// The coroutine starts before the lightning is created; with a 0.1 second wait the
-			// object always exists by the time it is destroyed.
-			StartCoroutine("TurnLightningOff");
-			
-			// A second entry within 0.1 seconds overwrites the field, so the earlier instance is
-			// never destroyed.
 			lightning = (GameObject)Instantiate (prefab, transform.position, Quaternion.identity);
 			lightning.transform.rotation = gameObject.transform.rotation;
 			lightning.transform.parent = gameObject.transform;
+			
+			// Each coroutine is handed its own lightning, so a second entry within 0.1 seconds
+			// leaves none behind.
+			StartCoroutine("TurnLightningOff", lightning);
 			
 		}
 		
@@ -50,10 +48,10 @@ public class fenceElectrocute : MonoBehaviour {
 	}
 	
 	
-	IEnumerator TurnLightningOff() {
+	IEnumerator TurnLightningOff(GameObject bolt) {
 		
 		yield return new WaitForSeconds (0.1f);
-		Destroy(lightning);
+		Destroy(bolt);
 		
 	}
 }

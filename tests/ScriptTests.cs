@@ -141,6 +141,8 @@ public class ScriptTests {
 		Put(Level.player, 0, 5, 66);
 		Assert.Equal("noise", Level.sound.playing[0].name);
 		Assert.True(Level.sound.loop);
+		Run(2);
+		Assert.Equal("noise", Assert.Single(Level.sound.playing).name);
 		Put(Level.player, 0, 5, 50);
 		Assert.Empty(Level.sound.playing);
 		Assert.False(Level.sound.enabled);

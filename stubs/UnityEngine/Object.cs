@@ -159,8 +159,8 @@ namespace UnityEngine {
 		}
 
 		// Runs the coroutine to its first yield; the player loop resumes it.
-		public void StartCoroutine(string methodName) {
-			IEnumerator routine = Call(methodName) as IEnumerator;
+		public void StartCoroutine(string methodName, object value = null) {
+			IEnumerator routine = Call(methodName, value) as IEnumerator;
 			if (routine != null) PlayerLoop.Resume(this, routine);
 		}
 

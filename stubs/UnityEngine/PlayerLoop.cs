@@ -31,7 +31,7 @@ namespace UnityEngine {
 		}
 
 		// One frame: Start for new scripts, FixedUpdate, the physics step, Update, coroutines,
-		// OnRenderImage on cameras, then OnGUI.
+		// OnRenderImage on cameras, then OnGUI for the layout and the repaint event.
 		public static void Step(float deltaTime) {
 			Time.deltaTime = deltaTime;
 			Time.time += deltaTime;
@@ -52,7 +52,10 @@ namespace UnityEngine {
 				if (script != null && script.enabled && script.camera != null) script.Call("OnRenderImage", new RenderTexture(), new RenderTexture());
 			}
 			GUI.drawn.Clear();
-			Each("OnGUI");
+			foreach (EventType type in new[] { EventType.Layout, EventType.Repaint }) {
+				Event.current = new Event { type = type };
+				Each("OnGUI");
+			}
 		}
 
 		// Empties the scene, as loading a level does.

@@ -8,7 +8,9 @@ namespace UnityEngine {
 	public class Texture2D : Texture { }
 	public class RenderTexture : Texture { }
 	public class Font : Object { }
-	public class AudioClip : Object { }
+	public class AudioClip : Object {
+		public float length = 1;
+	}
 	public class Shader : Object { }
 
 	// A unit mesh, scaled by its transform.
@@ -38,18 +40,40 @@ namespace UnityEngine {
 	}
 
 	public class AudioSource : Behaviour {
+		public AudioClip clip;
 		public bool loop;
-		public List<AudioClip> playing = new List<AudioClip>();
 		public List<AudioClip> played = new List<AudioClip>();
+		List<(AudioClip clip, float start)> oneShots = new List<(AudioClip, float)>();
+		float clipStart = float.NaN;
+
+		// One-shots sound for their length; the clip too, or while loop is set.
+		public List<AudioClip> playing {
+			get {
+				List<AudioClip> now = new List<AudioClip>();
+				if (clipStart <= Time.time && (loop || Time.time < clipStart + clip.length)) now.Add(clip);
+				foreach ((AudioClip c, float start) in oneShots) if (Time.time < start + c.length) now.Add(c);
+				return now;
+			}
+		}
 
 		// A disabled source plays nothing.
-		public void PlayOneShot(AudioClip clip, float volumeScale) {
+		public void Play() {
 			if (!enabled) return;
-			playing.Add(clip);
+			clipStart = Time.time;
 			played.Add(clip);
 		}
 
-		public void Stop() { playing.Clear(); }
+		public void PlayOneShot(AudioClip clip, float volumeScale) {
+			if (!enabled) return;
+			oneShots.Add((clip, Time.time));
+			played.Add(clip);
+		}
+
+		// Stops the clip and the one-shots.
+		public void Stop() {
+			clipStart = float.NaN;
+			oneShots.Clear();
+		}
 	}
 
 	public class Material : Object {
@@ -86,6 +110,13 @@ namespace UnityEngine {
 		}
 	}
 
+	public enum EventType { Layout, Repaint }
+
+	public class Event {
+		public static Event current;
+		public EventType type;
+	}
+
 	// Keeps what each OnGUI pass drew, so that it can be printed and checked.
 	public static class GUI {
 		public struct Drawn {
@@ -100,11 +131,14 @@ namespace UnityEngine {
 		public static List<Drawn> drawn = new List<Drawn>();
 		public static Color color = Color.white;
 
+		// Only the repaint event draws.
 		public static void DrawTexture(Rect position, Texture image) {
+			if (Event.current.type != EventType.Repaint) return;
 			drawn.Add(new Drawn { rect = position, image = image, color = color });
 		}
 
 		public static void Label(Rect position, GUIContent content, GUIStyle style) {
+			if (Event.current.type != EventType.Repaint) return;
 			drawn.Add(new Drawn { rect = position, text = content.text, color = color });
 		}
 	}
