@@ -44,13 +44,13 @@ namespace UnityEngine {
 		public bool loop;
 		public List<AudioClip> played = new List<AudioClip>();
 		List<(AudioClip clip, float start)> oneShots = new List<(AudioClip, float)>();
-		float clipStart = float.NaN;
+		float clipStart = float.NaN;	// NaN while the clip is stopped
 
 		// One-shots sound for their length; the clip too, or while loop is set.
 		public List<AudioClip> playing {
 			get {
 				List<AudioClip> now = new List<AudioClip>();
-				if (clipStart <= Time.time && (loop || Time.time < clipStart + clip.length)) now.Add(clip);
+				if (!float.IsNaN(clipStart) && (loop || Time.time < clipStart + clip.length)) now.Add(clip);
 				foreach ((AudioClip c, float start) in oneShots) if (Time.time < start + c.length) now.Add(c);
 				return now;
 			}
