@@ -46,11 +46,10 @@ public class CraneMagnet : MonoBehaviour {
 				}
 
 
-				Vector3 magtPos = new Vector3(magnetPoint.position.x, magnetPoint.position.y, magnetPoint.position.z );
 				// The Lerp factor grows with time since entry, so the pull speeds up and snaps
 				// fully once (Time.time - startTime) * speed reaches 1.
 				player.transform.position =
-					Vector3.Lerp(player.transform.position, magtPos, (Time.time - startTime) * speed) ;
+					Vector3.Lerp(player.transform.position, magnetPoint.position, (Time.time - startTime) * speed) ;
 			}else{
 				inRange = false;
 				startTime = Time.time;
@@ -73,11 +72,10 @@ public class CraneMagnet : MonoBehaviour {
 
 					Ray r = new Ray(metalsInRange[i].transform.position, vecToMagnet.normalized);
 					RaycastHit hit = new RaycastHit();
-					float dist = stickDistance;
 
 					//Sweeps thru the metal max 10 time, to ignore hitting non electro metal
 					for(int j = 0; j < 10; j++ ){
-						if(Physics.Raycast(r,out hit, dist)){
+						if(Physics.Raycast(r,out hit, stickDistance)){
 							if(hit.collider.tag == "ElectroMagnet" || hit.collider.gameObject.layer ==
 							   LayerMask.NameToLayer("StickingMetal")){
 								// A metal sticks only if this crane's mass class is at least the
