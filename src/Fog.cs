@@ -44,10 +44,9 @@ public class Fog : ImageEffectBase {
 
 		// The division is guarded so a zero or negative total density never divides by zero.
 		if(FogDensity > 0){
-			float den = FogDensity;
-			red /= den;
-			green /= den;
-			blue /= den;
+			red /= FogDensity;
+			green /= FogDensity;
+			blue /= FogDensity;
 		}
 		
 		// Density is capped at 1 after the averaging, so the colour weights still use the uncapped
