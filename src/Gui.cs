@@ -48,7 +48,7 @@ public class Gui : MonoBehaviour {
 		h = GameObject.FindGameObjectWithTag("Player").GetComponent<Health4Player>();
 		// The magnet is looked up among the player's children once, so a magnet added later is not
 		// found.
-		m = h.gameObject.GetComponentInChildren<Magnet>() as Magnet;
+		m = h.gameObject.GetComponentInChildren<Magnet>();
 	}
 	
 	void OnGUI() {
