@@ -32,8 +32,8 @@ public class FenceNoiseStart : MonoBehaviour {
 	}
 	
 	
-	void OnTriggerExit(Collider pik){
-		if(pik.tag == "Player"){
+	void OnTriggerExit(Collider other){
+		if(other.tag == "Player"){
 			audios.loop = false;
 			// Stop cuts every clip on the shared source, including sounds started by other
 			// scripts.
