@@ -19,20 +19,20 @@ public class LightOnOff : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		float temp = (player.transform.position - gameObject.transform.position).magnitude;
+		float playerDistance = (player.transform.position - gameObject.transform.position).magnitude;
 		// Switching on at distance+1 and off at distance+2 leaves a gap, so the light does not
 		// flicker at the border.
-		if(!l.enabled && temp < distance + 1){
+		if(!l.enabled && playerDistance < distance + 1){
 			l.enabled = true;
 		}
-		if(l.enabled && temp >= distance+2){
+		if(l.enabled && playerDistance >= distance+2){
 			l.enabled = false;
 			l.intensity = 0;
 		}
-		if(temp < distance){		
+		if(playerDistance < distance){		
 			// Intensity is full until fadeLen before distance and reaches zero at distance.
 			// Example: distance 20 gives full at 18 and zero at 20.
-			l.intensity = Mathf.Lerp(intensity, 0f, (temp - (distance - fadeLen))/ fadeLen);
+			l.intensity = Mathf.Lerp(intensity, 0f, (playerDistance - (distance - fadeLen))/ fadeLen);
 		}
 	}
 }
