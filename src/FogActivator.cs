@@ -26,10 +26,10 @@ public class FogActivator : MonoBehaviour {
 			float radius = gameObject.GetComponent<SphereCollider>().radius * transform.localScale.x;
 			float secDistance = radius - interpolaterDistance;
 			// Example: radius 10 and interpolaterDistance 4 give 0 at distance 6 and 1 at distance
-			// 10; temp below 0 keeps maxFogDensity because Lerp clamps.
-			float temp = (distance - secDistance) / interpolaterDistance;
+			// 10; fadeFraction below 0 keeps maxFogDensity because Lerp clamps.
+			float fadeFraction = (distance - secDistance) / interpolaterDistance;
 
-			return Mathf.Lerp(maxFogDensity, 0f, temp <= 1 ? temp : 1);
+			return Mathf.Lerp(maxFogDensity, 0f, fadeFraction <= 1 ? fadeFraction : 1);
 		}
 	}
 
